@@ -54,6 +54,20 @@ public class GameTests
 		Player.Step(0.1f);
 	}
 
+	// A menu click, and its pause before the menu acts.
+	static void Menu(string label)
+	{
+		Click(label);
+		Wait(0.4f);
+	}
+
+	static T Load<T>(string sceneName) where T : Component
+	{
+		Player.Load(sceneName);
+		Player.Step(0.1f);
+		return Script<T>();
+	}
+
 	// The label of a picture on the top card: the match, or another.
 	static string Label(bool match)
 	{
@@ -66,6 +80,17 @@ public class GameTests
 	{
 		Click(Label(true));
 		Wait(1f);
+	}
+
+	// The credits button prints its address, "Play Again!" starts a fresh game, "Return to Main Menu" the title.
+	void GameOverButtons(string address, string freshGame)
+	{
+		Click("Game design");
+		Assert.Contains(address, output.ToString());
+		Click("Play Again!");
+		Assert.Contains(freshGame, Player.screen);
+		Click("Return to Main Menu");
+		Assert.NotNull(Script<TitleScript>());
 	}
 
 	static int Pictures()
@@ -89,16 +114,13 @@ public class GameTests
 	{
 		Title();
 		TitleScript title = Script<TitleScript>();
-		Click("M");
-		Wait(0.4f);
+		Menu("M");
 		Assert.NotSame(title, Script<TitleScript>());
-		Click("P");
-		Wait(0.4f);
+		Menu("P");
 		Assert.False(Script<TitleScript>().titleScreen);
 		Assert.Contains("F  A  S  T", Text());
 		Title();
-		Click("W");
-		Wait(0.4f);
+		Menu("W");
 		Assert.Contains("Welcome to Match Em!", Player.screen);
 		Title();
 		Player.Press(KeyCode.Escape);
@@ -110,14 +132,11 @@ public class GameTests
 	public void GameMenuStartsBothGamesTogglesPicturesAndWordsAndGoesBack()
 	{
 		Title();
-		Click("P");
-		Wait(0.4f);
-		Click("R");
-		Wait(0.4f);
+		Menu("P");
+		Menu("R");
 		Assert.NotNull(Script<GameScript30Seconds>());
 		Title();
-		Click("P");
-		Wait(0.4f);
+		Menu("P");
 		Click("I");
 		string[] rows = Text().Split('\n');
 		Assert.StartsWith("<_incorrect>", rows[4]);
@@ -128,10 +147,8 @@ public class GameTests
 		Player.Step(0.1f);
 		Assert.True(Script<TitleScript>().titleScreen);
 		Assert.Contains("M  A  T  C  H", Text());
-		Click("P");
-		Wait(0.4f);
-		Click("F");
-		Wait(0.4f);
+		Menu("P");
+		Menu("F");
 		Assert.NotNull(Script<GameScript>());
 		Assert.Equal(0, Pictures());
 	}
@@ -140,14 +157,12 @@ public class GameTests
 	public void HowToPlayGoesThroughItsPages()
 	{
 		Title();
-		Click("W");
-		Wait(0.4f);
+		Menu("W");
 		Player.Press(KeyCode.Escape);
 		Player.Step(0.1f);
 		Player.Step(0.1f);
 		Assert.NotNull(Script<TitleScript>());
-		Click("W");
-		Wait(0.4f);
+		Menu("W");
 		HowToPlay howToPlay = Script<HowToPlay>();
 		Assert.Equal(18, Pictures());
 		Click(Label(false));
@@ -178,10 +193,8 @@ public class GameTests
 	public void Match10FastEndsAfterTenMatches()
 	{
 		Title();
-		Click("P");
-		Wait(0.4f);
-		Click("F");
-		Wait(0.4f);
+		Menu("P");
+		Menu("F");
 		GameScript game = Script<GameScript>();
 		Click(Label(false));
 		Click("Skip");
@@ -196,22 +209,15 @@ public class GameTests
 		Assert.Contains("New Low Score!", Player.screen);
 		Assert.Contains("Best Score: " + total.ToString("F1"), Player.screen);
 		Assert.Equal(total, PlayerPrefs.GetFloat("Match 10 High Score pics"), 3);
-		Click("Game design");
-		Assert.Contains("http://www.gamestudio.example", output.ToString());
-		Click("Play Again!");
-		Assert.Contains("Matches: 0   Remaining: 10", Player.screen);
-		Click("Return to Main Menu");
-		Assert.NotNull(Script<TitleScript>());
+		GameOverButtons("http://www.gamestudio.example", "Matches: 0   Remaining: 10");
 	}
 
 	[Fact]
 	public void ThirtySecondRushCountsMatchesUntilTimeIsUp()
 	{
 		Title();
-		Click("P");
-		Wait(0.4f);
-		Click("R");
-		Wait(0.4f);
+		Menu("P");
+		Menu("R");
 		GameScript30Seconds rush = Script<GameScript30Seconds>();
 		ClickMatch();
 		ClickMatch();
@@ -225,12 +231,7 @@ public class GameTests
 		Assert.Contains("New High Score!", Player.screen);
 		Assert.Contains("High Score: 2", Player.screen);
 		Assert.Equal(2, PlayerPrefs.GetFloat("30 Seconds High Score pics"));
-		Click("Game design");
-		Assert.Contains("http://www.jordanavery.example", output.ToString());
-		Click("Play Again!");
-		Assert.Contains("Matches: 0", Player.screen);
-		Click("Return to Main Menu");
-		Assert.NotNull(Script<TitleScript>());
+		GameOverButtons("http://www.jordanavery.example", "Matches: 0");
 	}
 
 	[Fact]
@@ -250,8 +251,7 @@ public class GameTests
 		Title();
 		Assert.False(TitleScript.isMusicOn);
 		Assert.False(TitleScript.isSoundOn);
-		Click("W");
-		Wait(0.4f);
+		Menu("W");
 		AudioSource music = Camera.main.GetComponent<AudioSource>();
 		Assert.Equal(0, music.volume);
 		Click(Label(false));
@@ -269,12 +269,11 @@ public class GameTests
 	public void GamesPlayedMissesAndSkipsAreCountedAndReported()
 	{
 		Title();
-		Player.Load("GameScene30Seconds");
-		Player.Step(0.1f);
+		GameScript30Seconds rush = Load<GameScript30Seconds>("GameScene30Seconds");
 		Click(Label(false));
 		Click("Skip");
 		Wait(1f);
-		Script<GameScript30Seconds>().endTime = Time.time;
+		rush.endTime = Time.time;
 		Player.Step(0.1f);
 		Wait(1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("30 Sec Games Played", 0));
@@ -330,8 +329,7 @@ public class GameTests
 	public void PicsAndWordsToggleKeepsOneOn()
 	{
 		Title();
-		Click("P");
-		Wait(0.4f);
+		Menu("P");
 		TitleScript menu = Script<TitleScript>();
 		menu.TogglePicsOrWords("bottom 1");
 		Assert.Equal((false, true), (TitleScript.picsOn, TitleScript.wordsOn));
@@ -350,9 +348,7 @@ public class GameTests
 	{
 		PlayerPrefs.SetFloat("Match 10 High Score words", 5);
 		Title();
-		Player.Load("GameScene");
-		Player.Step(0.1f);
-		GameScript game = Script<GameScript>();
+		GameScript game = Load<GameScript>("GameScene");
 		game.gameOver = true;
 		game.timeElapsed = 20;
 		game.numberSkipped = 2;
@@ -370,9 +366,7 @@ public class GameTests
 		Assert.Contains("Best Score: 25.0", Player.screen);
 		TitleScript.picsOn = false;
 		TitleScript.wordsOn = true;
-		Player.Load("GameScene");
-		Player.Step(0.1f);
-		Assert.Equal(5, Script<GameScript>().highScore);
+		Assert.Equal(5, Load<GameScript>("GameScene").highScore);
 	}
 
 	[Fact]
@@ -380,9 +374,7 @@ public class GameTests
 	{
 		PlayerPrefs.SetFloat("30 Seconds High Score words", 7);
 		Title();
-		Player.Load("GameScene30Seconds");
-		Player.Step(0.1f);
-		GameScript30Seconds rush = Script<GameScript30Seconds>();
+		GameScript30Seconds rush = Load<GameScript30Seconds>("GameScene30Seconds");
 		float endTime = rush.endTime;
 		Click(Label(false));
 		Assert.Equal(endTime - 3, rush.endTime);
@@ -403,8 +395,6 @@ public class GameTests
 		Assert.Contains("High Score: 3", Player.screen);
 		TitleScript.picsOn = false;
 		TitleScript.wordsOn = true;
-		Player.Load("GameScene30Seconds");
-		Player.Step(0.1f);
-		Assert.Equal(7, Script<GameScript30Seconds>().highScore);
+		Assert.Equal(7, Load<GameScript30Seconds>("GameScene30Seconds").highScore);
 	}
 }
