@@ -325,7 +325,10 @@ public class HowToPlay : MonoBehaviour
     {
         GUILayout.BeginHorizontal();
         GUILayout.FlexibleSpace();
-        if(GUILayout.Button("Skip", GUILayout.Width(buttonWidth * 2), GUILayout.Height(buttonHeight/2)))
+        bool skipClicked = GUILayout.Button("Skip", GUILayout.Width(buttonWidth * 2), GUILayout.Height(buttonHeight/2));
+        GUILayout.FlexibleSpace();
+        GUILayout.EndHorizontal(); // close the row in this GUI pass: the wait below resumes outside OnGUI
+        if(skipClicked)
         {if(!disableClicks)
             {
                 TitleScript.PlayRandomSound(aSources, startSoundsSkip, endSoundsSkip);
@@ -337,8 +340,6 @@ public class HowToPlay : MonoBehaviour
                 SharedFunctions.NewCardChoices();
             }
         }
-        GUILayout.FlexibleSpace();
-        GUILayout.EndHorizontal();
     }
 
     public virtual IEnumerator Correct()
