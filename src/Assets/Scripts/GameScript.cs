@@ -113,7 +113,7 @@ public class GameScript : MonoBehaviour
     startSoundsStart        = endSoundsSkip + 1;                  endSoundsStart = startSoundsStart + numSoundsStart - 1;
     startSoundsOneMore      = endSoundsStart + 1;                 endSoundsOneMore = startSoundsOneMore + numSoundsOneMore - 1;
     
-		aSources = (AudioSource[])new UnityScript.Lang.Array(GetComponentsInChildren(typeof(AudioSource))).ToBuiltin(typeof(AudioSource));
+		aSources = GetComponentsInChildren<AudioSource>();
     cam = GameObject.Find("MainCamera").GetComponent<Camera>();	
 		aMusic = (AudioSource)cam.GetComponent(typeof(AudioSource));
     musicVolume = aMusic.volume;
