@@ -64,16 +64,14 @@ public class TitleScript : MonoBehaviour {
 		aDeck = new Location[numCards,numPicsOnCard];
 	
 		int i = 0;
-		string value = null;
-		TextAsset tmpTA = (TextAsset)Resources.Load ("cards-csv");
-		string[] srcValues = tmpTA.text.Split("\n"[0]);
+		TextAsset csvFile = (TextAsset)Resources.Load ("cards-csv");
+		string[] srcValues = csvFile.text.Split('\n');
 		string srcValue = string.Empty;
 		for (i=0; i<numCards; i++) {
 			srcValue = srcValues[i];
-			string[] values = srcValue.Split(","[0]);
+			string[] values = srcValue.Split(',');
 			picNames[i] = values[0];
 			for (int j=1; j< (numPicsOnCard+1); j++) {
-				float randomSortOrder = Random.Range(0.0f, 1.0f);
 				aDeck[i,j-1] = new Location(values[j], false);
 			}
 		}
@@ -318,9 +316,9 @@ public class TitleScript : MonoBehaviour {
 	}
 	
 	
-	public void HighlightMatch(float row1, float col1, float row2, float col2) {
-		square1.transform.position = new Vector3(xLocation[(int) (row1+1)], col1, 0);
-		square2.transform.position = new Vector3(xLocation[(int) (row2+1)], col2, 0);
+	public void HighlightMatch(float column1, float yPos1, float column2, float yPos2) {
+		square1.transform.position = new Vector3(xLocation[(int) (column1+1)], yPos1, 0);
+		square2.transform.position = new Vector3(xLocation[(int) (column2+1)], yPos2, 0);
 	}
 	
 	public string GetRandomPicture(List<string> localPicNames) {
@@ -422,7 +420,6 @@ public class TitleScript : MonoBehaviour {
 			letterArray[4, randomNum+2] = "C";
 			letterArray[4, randomNum+3] = "S";
 			matchOnRow[4] = randomNum + 3;
-			randomNum = Random.Range(1,2);
 			randomNum = Random.Range(1, 3);
 			letterArray[5, randomNum] = "W";
 			letterArray[5, randomNum+1] = "O";
@@ -437,10 +434,9 @@ public class TitleScript : MonoBehaviour {
 	}
 	
 	public static void CheckAudioToggle(AudioSource aMusic, float musicVolume) {
-		bool yesMusicIsOn = true;
 		if (Input.GetKeyDown(KeyCode.M)) {
 			isMusicOn = !isMusicOn;
-			if (isMusicOn == yesMusicIsOn) {
+			if (isMusicOn) {
 				aMusic.volume = musicVolume;
 				PlayerPrefs.SetString("Music On", "yes");
 			} else {
@@ -451,7 +447,7 @@ public class TitleScript : MonoBehaviour {
 		
 		if (Input.GetKeyDown(KeyCode.S)) {
 			isSoundOn = !isSoundOn;
-			if (isSoundOn == yesMusicIsOn) {
+			if (isSoundOn) {
 				PlayerPrefs.SetString("Sound On", "yes");
 				
 			} else {

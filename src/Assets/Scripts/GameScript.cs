@@ -210,8 +210,8 @@ public class GameScript : MonoBehaviour
 					TitleScript.PlayRandomSound(aSources, startSoundsBest, endSoundsBest);
 					gameOverSoundPlayed = true;
 			    PlayerPrefs.SetFloat (highScoreString, highScore);
-			    string temp = "Match10" + (TitleScript.picsOn ? "Pics" : "") + (TitleScript.wordsOn ? "Words" : "");
-			    TitleScript.ReportScore(highScore*10, temp);}
+			    string leaderboardID = "Match10" + (TitleScript.picsOn ? "Pics" : "") + (TitleScript.wordsOn ? "Words" : "");
+			    TitleScript.ReportScore(highScore*10, leaderboardID);}
 				
 			}
       else {
@@ -275,8 +275,7 @@ public class GameScript : MonoBehaviour
   
   		GUILayout.BeginArea (new Rect (Screen.width/4, Screen.height*0.6f, Screen.width/2, Screen.height*0.4f));
       GUILayout.FlexibleSpace();
-  		int temp = TitleScript.needToWin - numberCorrect;
-      GUILayout.Box ("Matches: " + numberCorrect + "   Remaining: " + temp);
+      GUILayout.Box ("Matches: " + numberCorrect + "   Remaining: " + (TitleScript.needToWin - numberCorrect));
       GUILayout.Box ("Skipped: " + numberSkipped + "   Wrong: " + numberIncorrect);
       timeElapsed = Time.time - startTime;
       timeText = timeElapsed.ToString("F1");
@@ -289,19 +288,19 @@ public class GameScript : MonoBehaviour
 	}
 
 	public void DisplayCard(int cardNum, float yPos) {
-    int temp;
+    int imgFind;
     GUILayout.BeginHorizontal();
     GUILayout.FlexibleSpace();
 		for (int i = 0; i < TitleScript.numPicsOnCard; i++) {
-				Location ttt = TitleScript.aDeck[cardNum,i];
-				temp = int.Parse(ttt.img);
-				if (ttt.isWord) {
-  				if (GUILayout.Button(TitleScript.picNames[temp], GUILayout.Width (buttonWidth), GUILayout.Height(buttonHeight))) {
-  					if (temp == int.Parse(TitleScript.theMatch)) { if (!disableClicks) StartCoroutine(Correct());}
+				Location currentPos = TitleScript.aDeck[cardNum,i];
+				imgFind = int.Parse(currentPos.img);
+				if (currentPos.isWord) {
+  				if (GUILayout.Button(TitleScript.picNames[imgFind], GUILayout.Width (buttonWidth), GUILayout.Height(buttonHeight))) {
+  					if (imgFind == int.Parse(TitleScript.theMatch)) { if (!disableClicks) StartCoroutine(Correct());}
   					else {if (!disableClicks)Incorrect(i, yPos);}}}
 				else {			
-  				if (GUILayout.Button((Texture)Resources.Load (TitleScript.picNames[temp]), GUILayout.Width (buttonWidth), GUILayout.Height(buttonHeight))) {
-  					if (temp == int.Parse(TitleScript.theMatch)) { if (!disableClicks) StartCoroutine(Correct());}
+  				if (GUILayout.Button((Texture)Resources.Load (TitleScript.picNames[imgFind]), GUILayout.Width (buttonWidth), GUILayout.Height(buttonHeight))) {
+  					if (imgFind == int.Parse(TitleScript.theMatch)) { if (!disableClicks) StartCoroutine(Correct());}
   					else {if (!disableClicks) Incorrect(i, yPos);}}}
 		} 
     GUILayout.FlexibleSpace();

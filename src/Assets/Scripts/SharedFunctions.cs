@@ -31,24 +31,24 @@ public class SharedFunctions : MonoBehaviour
         
         for(int i = 0; i < TitleScript.numPicsOnCard; i++)
         {
-            int thisLocation = Random.Range(0, imgList.Count);
-            string imgInitString = imgList[thisLocation];
-            imgList.RemoveAt(thisLocation);
+            int randomIndex = Random.Range(0, imgList.Count);
+            string img = imgList[randomIndex];
+            imgList.RemoveAt(randomIndex);
             
-            thisLocation = Random.Range(0, rndList.Count);
-            int rndInt = rndList[thisLocation];
-            int xInt = 0;
+            randomIndex = Random.Range(0, rndList.Count);
+            int rndInt = rndList[randomIndex];
+            int numWords = 0;
             if(TitleScript.picsOn && !TitleScript.wordsOn)
-                xInt = 0;
+                numWords = 0;
             else if(TitleScript.wordsOn && !TitleScript.picsOn)
-                xInt = 8;
+                numWords = TitleScript.numPicsOnCard;
             else if(TitleScript.picsOn && TitleScript.wordsOn)
-                xInt = 3;
+                numWords = 3;
             else
                 Debug.Log("RandomizeCard error, !picsOn & !wordsOn");
-            bool ipsInitBool = rndInt < xInt;
-            rndList.RemoveAt(thisLocation);
-            TitleScript.aDeck[cardNum,i] = new Location(imgInitString, ipsInitBool);
+            bool isWord = rndInt < numWords;
+            rndList.RemoveAt(randomIndex);
+            TitleScript.aDeck[cardNum,i] = new Location(img, isWord);
         }
     }
 
