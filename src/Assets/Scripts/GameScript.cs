@@ -67,11 +67,11 @@ public class GameScript : MonoBehaviour
     buttonWidth = (int)( Screen.width / 8.5f);
     buttonHeight = buttonWidth;
 
-    float newScalex = (float)buttonWidth / (float)110;  // 110 is the size of red square and others
+    float newScalex = buttonWidth / 110f;  // 110 is the size of red square and others
     Vector3 scale = transform.localScale;
     scale.x = newScalex;
     transform.localScale = scale;
-    float newScaley = (float)buttonHeight / (float)110;
+    float newScaley = buttonHeight / 110f;
     scale = transform.localScale;
     scale.y = newScaley;
     transform.localScale = scale;
@@ -90,7 +90,7 @@ public class GameScript : MonoBehaviour
     adjust = (((Screen.width / 8.25f)-100)/100);
     spaceBetweenButtons = 1.0f + adjust;  
     xLocation = new float[TitleScript.numPicsOnCard+1];
-    xLocation[1] = (-buttonWidth*((float)TitleScript.numPicsOnCard-0.75f)*0.5f)/PixelsPerUnit;  // The 0.75 here is because the 1.0 on the literal below doesn't seem to be enough to fully position the box,
+    xLocation[1] = (-buttonWidth*(TitleScript.numPicsOnCard-0.75f)*0.5f)/PixelsPerUnit;  // The 0.75 here is because the 1.0 on the literal below doesn't seem to be enough to fully position the box,
     for (int x=2; x<TitleScript.numPicsOnCard+1; x++)                                          // so I'm reducing it a bit here to move the borders in a bit towards the center of the card.
       xLocation[x] = xLocation[x-1] + spaceBetweenButtons;              
     square1.transform.position = new Vector3( -100, TitleScript.y1, 0);  // Off-Screen

@@ -105,9 +105,9 @@ public class GameScript30Seconds : MonoBehaviour
                 spaceBetweenButtons = 1f + adjust;
 
                 xLocation = new float[TitleScript.numPicsOnCard+1];
-                xLocation[1] = -buttonWidth * ((float)(TitleScript.numPicsOnCard)-0.75f) * 0.5f/PixelsPerUnit;
-                for(int x2=2; x2<=TitleScript.numPicsOnCard; x2++) {
-                     xLocation[x2] = xLocation[x2-1]+spaceBetweenButtons;
+                xLocation[1] = -buttonWidth * (TitleScript.numPicsOnCard-0.75f) * 0.5f/PixelsPerUnit;
+                for(int x=2; x<=TitleScript.numPicsOnCard; x++) {
+                     xLocation[x] = xLocation[x-1]+spaceBetweenButtons;
                 }
 
                 square1.transform.position = new Vector3(-100, TitleScript.y1, 0);
@@ -192,13 +192,13 @@ public class GameScript30Seconds : MonoBehaviour
                         if(GUILayout.Button((Texture)Resources.Load(TitleScript.isMusicOn ? "MusicYes" : "MusicNo"), GUILayout.Width(buttonWidth*0.5f), GUILayout.Height(buttonHeight*0.5f)))
                         {
                             TitleScript.isMusicOn = !TitleScript.isMusicOn;
-                            PlayerPrefs.SetString("Music On", (!TitleScript.isMusicOn ? "no" : "yes") as string);
+                            PlayerPrefs.SetString("Music On", !TitleScript.isMusicOn ? "no" : "yes");
                             aMusic.volume = !TitleScript.isMusicOn ? 0 : musicVolume;
                         }
                         if(GUILayout.Button((Texture)Resources.Load(TitleScript.isSoundOn ? "SoundsYes" : "SoundsNo"), GUILayout.Width(buttonWidth*0.5f), GUILayout.Height(buttonHeight*0.5f)))
                         {
                             TitleScript.isSoundOn = !TitleScript.isSoundOn;
-                            PlayerPrefs.SetString("Sound On", (!TitleScript.isSoundOn ? "no" : "yes") as string);
+                            PlayerPrefs.SetString("Sound On", !TitleScript.isSoundOn ? "no" : "yes");
                         }
                         GUILayout.FlexibleSpace();
                         GUILayout.EndHorizontal();
@@ -305,7 +305,7 @@ public class GameScript30Seconds : MonoBehaviour
                         DisplayCard(TitleScript.cardA, TitleScript.y1);
                                         GUILayout.BeginHorizontal();
                                         GUILayout.FlexibleSpace();
-                                        if (GUILayout.Button("Skip", GUILayout.Width((float)(2*buttonWidth)), GUILayout.Height((float)(buttonHeight/2))))
+                                        if (GUILayout.Button("Skip", GUILayout.Width(2*buttonWidth), GUILayout.Height(buttonHeight/2)))
                                                 StartCoroutine(SkipClick());
                                         GUILayout.FlexibleSpace();
                                         GUILayout.EndHorizontal();
@@ -363,8 +363,7 @@ public class GameScript30Seconds : MonoBehaviour
                                         }
                                 }
                         } else {
-                                Texture2D aText = null;
-                                aText = Resources.Load(TitleScript.picNames[imgFind]) as Texture2D;
+                                Texture2D aText = Resources.Load(TitleScript.picNames[imgFind]) as Texture2D;
 
                                 if ( GUILayout.Button( aText , GUILayout.Width(buttonWidth), GUILayout.Height(buttonHeight))) {
                                         if (imgFind == int.Parse(TitleScript.theMatch))

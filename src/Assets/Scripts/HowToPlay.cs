@@ -108,7 +108,7 @@ public class HowToPlay : MonoBehaviour
         adjust = ((Screen.width / 8.25f) - 100) / 100.0f;// just to fine tune
         spaceBetweenButtons = 1.0f + adjust;
         xLocation = new float[(TitleScript.numPicsOnCard)+1];
-        xLocation[1] = -(((float)buttonWidth) * ((float)TitleScript.numPicsOnCard - 0.75f) * 0.5f) / PixelsPerUnit;
+        xLocation[1] = -(buttonWidth * (TitleScript.numPicsOnCard - 0.75f) * 0.5f) / PixelsPerUnit;
         for(int i = 2; i< (TitleScript.numPicsOnCard)+1; i++)
         {
             xLocation[i] = xLocation[i-1] + spaceBetweenButtons;
@@ -294,7 +294,7 @@ public class HowToPlay : MonoBehaviour
         GUILayout.FlexibleSpace();
         for(int i = 0; i < TitleScript.numPicsOnCard; i++)
         {
-            Location thisLocation = (Location)TitleScript.aDeck[cardNum,i];
+            Location thisLocation = TitleScript.aDeck[cardNum,i];
             int img = int.Parse(thisLocation.img);
             if(thisLocation.isWord)
             {
@@ -383,10 +383,10 @@ public class HowToPlay : MonoBehaviour
         if (Input.GetKey(KeyCode.Escape)) Application.LoadLevel("TitleScene");
         
         float pixelRatio = 0.01f;//assuming size of original perspect camera
-        Camera mainCamera = (Camera)GameObject.Find("MainCamera").GetComponent<Camera>();
+        Camera mainCamera = GameObject.Find("MainCamera").GetComponent<Camera>();
         mainCamera.orthographicSize = (Screen.height / 2f) * pixelRatio;
-        TitleScript.y1 = (((Screen.height * -0.075f) + (((float)buttonWidth)*0.75f)) / 100.0f) + 0.04f;
-        TitleScript.y2 = (((Screen.height * -0.075f) - (((float)buttonWidth)*0.75f)) / 100.0f) - 0.04f;
+        TitleScript.y1 = (((Screen.height * -0.075f) + (buttonWidth*0.75f)) / 100.0f) + 0.04f;
+        TitleScript.y2 = (((Screen.height * -0.075f) - (buttonWidth*0.75f)) / 100.0f) - 0.04f;
         TitleScript.CheckAudioToggle(aMusic, musicVolume);
     }
 }

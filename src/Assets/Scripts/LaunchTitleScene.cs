@@ -28,7 +28,7 @@ public class LaunchTitleScene : MonoBehaviour
 	public virtual void Start()
 	{
         float pixelRatio = 0.01f;//assuming size of original perspect camera
-        Camera mainCamera = (Camera)GameObject.Find("MainCamera").GetComponent<Camera>();
+        Camera mainCamera = GameObject.Find("MainCamera").GetComponent<Camera>();
         mainCamera.orthographicSize = (Screen.height / 2f) * pixelRatio;
 		Application.LoadLevel("TitleScene");
 	}

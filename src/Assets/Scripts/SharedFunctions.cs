@@ -8,10 +8,10 @@ public class SharedFunctions : MonoBehaviour
     public static void CheckDisplay(int buttonWidth)
     {
         float pixelRatio = 0.01f;//assuming size of original perspect camera
-        Camera mainCamera = (Camera)GameObject.Find("MainCamera").GetComponent<Camera>();
+        Camera mainCamera = GameObject.Find("MainCamera").GetComponent<Camera>();
         mainCamera.orthographicSize = (Screen.height / 2f) * pixelRatio;
-        TitleScript.y1 = (((Screen.height * 0.125f) + (((float)buttonWidth)*0.75f)) / 100.0f) + 0.04f;
-        TitleScript.y2 = (((Screen.height * 0.125f) - (((float)buttonWidth)*0.75f)) / 100.0f) - 0.04f;
+        TitleScript.y1 = (((Screen.height * 0.125f) + (buttonWidth*0.75f)) / 100.0f) + 0.04f;
+        TitleScript.y2 = (((Screen.height * 0.125f) - (buttonWidth*0.75f)) / 100.0f) - 0.04f;
     }
     
     public static void RandomizeCard(int cardNum)
@@ -19,7 +19,7 @@ public class SharedFunctions : MonoBehaviour
         List<string> imgList = new List<string>();
         for(int i = 0; i < TitleScript.numPicsOnCard; i++)
         {
-            Location thisLocation = (Location)TitleScript.aDeck[cardNum,i];
+            Location thisLocation = TitleScript.aDeck[cardNum,i];
             imgList.Add(thisLocation.img);
         }
         
@@ -63,10 +63,10 @@ public class SharedFunctions : MonoBehaviour
         SharedFunctions.RandomizeCard(TitleScript.cardB);
         for(int i = 0; i < TitleScript.numPicsOnCard; i++)
         {
-            Location imgA = (Location)TitleScript.aDeck[TitleScript.cardA, i];
+            Location imgA = TitleScript.aDeck[TitleScript.cardA, i];
             for(int j = 0; j < TitleScript.numPicsOnCard; j++)
             {
-                Location imgB = (Location)TitleScript.aDeck[TitleScript.cardB, j];
+                Location imgB = TitleScript.aDeck[TitleScript.cardB, j];
                 if(int.Parse(imgA.img) == int.Parse(imgB.img))
                 {
                     TitleScript.theMatch = imgA.img;
